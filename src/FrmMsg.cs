@@ -212,7 +212,7 @@ namespace MetroUI
             LBCancel.Tag = "";
             LBCancel.Text = "取消";
             LBCancel.TextAlign = ContentAlignment.MiddleCenter;
-            LBCancel.Click += new EventHandler(this.LBOk_Click);
+            LBCancel.Click += new EventHandler(this.LBClose_Click);
             LBCancel.MouseDown += new MouseEventHandler(this.LBCancel_MouseDown);
             LBCancel.MouseEnter += new EventHandler(this.LBCancel_MouseEnter);
             LBCancel.MouseLeave += new EventHandler(this.LBCancel_MouseLeave);
@@ -229,7 +229,7 @@ namespace MetroUI
             LBOk.Tag = "";
             LBOk.Text = "确定";
             LBOk.TextAlign = ContentAlignment.MiddleCenter;
-            LBOk.Click += new EventHandler(this.LBClose_Click);
+            LBOk.Click += new EventHandler(this.LBOk_Click);
             LBOk.MouseDown += new MouseEventHandler(this.LBOk_MouseDown);
             LBOk.MouseEnter += new EventHandler(this.LBOk_MouseEnter);
             LBOk.MouseLeave += new EventHandler(this.LBOk_MouseLeave);

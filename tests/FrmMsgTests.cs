@@ -42,6 +42,49 @@ namespace MetroUI.Tests
         }
 
         [Fact]
+        public void ConfirmBoxPlacesBothButtonsAndAnswersTheOneClicked()
+        {
+            FrmMsg box = new FrmMsg("标题", "消息", true);
+            Control cancel = box.Controls["LBCancel"], ok = box.Controls["LBOk"];
+            Assert.Equal(DialogResult.OK, ShowAndDo(box, () =>
+            {
+                Assert.True(cancel.Visible && ok.Visible);
+                Assert.Equal(new Point(230, 137), cancel.Location);
+                Assert.Equal(new Point(292, 137), ok.Location);
+                Assert.Equal("确定", ok.Text);
+                Raise(ok, "OnClick", EventArgs.Empty);
+            }));
+
+            box = new FrmMsg("标题", "消息", true);
+            Assert.Equal(DialogResult.Cancel, ShowAndDo(box, () =>
+            {
+                Assert.Equal("取消", box.Controls["LBCancel"].Text);
+                Raise(box.Controls["LBCancel"], "OnClick", EventArgs.Empty);
+            }));
+        }
+
+        [Fact]
+        public void NoticeBoxShowsCancelAloneInTheRightSlotAndItsClickCloses()
+        {
+            FrmMsg box = new FrmMsg("标题", "消息", false);
+            Control cancel = box.Controls["LBCancel"];
+            Assert.Equal(DialogResult.Cancel, ShowAndDo(box, () =>
+            {
+                Assert.False(box.Controls["LBOk"].Visible);
+                Assert.True(cancel.Visible);
+                Assert.Equal(new Point(292, 137), cancel.Location);
+                Raise(cancel, "OnClick", EventArgs.Empty);
+            }));
+        }
+
+        [Fact]
+        public void CloseLabelClosesWithCancel()
+        {
+            FrmMsg box = new FrmMsg("标题", "消息", true);
+            Assert.Equal(DialogResult.Cancel, ShowAndDo(box, () => Raise(box.Controls["LBClose"], "OnClick", EventArgs.Empty)));
+        }
+
+        [Fact]
         public void ButtonsChangeImageOnHoverAndPressAndReturnToTheirPlace()
         {
             FrmMsg box = new FrmMsg("标题", "消息", true);
