@@ -49,7 +49,7 @@ namespace MetroUI
             // shadow. Reading Handle here creates the window handle early.
             SetClassLong(this.Handle, -26, GetClassLong(this.Handle, -26) | 0x20000); // drop shadow
         }
-        private void FrmMain_MouseDown(object sender, MouseEventArgs e)
+        private void FrmMsg_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -173,7 +173,7 @@ namespace MetroUI
             LBTitle.TabIndex = 2;
             LBTitle.Text = "提示";
             LBTitle.TextAlign = ContentAlignment.MiddleLeft;
-            LBTitle.MouseDown += new MouseEventHandler(this.FrmMain_MouseDown);
+            LBTitle.MouseDown += new MouseEventHandler(this.FrmMsg_MouseDown);
 
             LBClose.BackColor = Color.Transparent;
             LBClose.Font = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
@@ -199,7 +199,7 @@ namespace MetroUI
             LBMsg.TabIndex = 4;
             LBMsg.Tag = "";
             LBMsg.Text = "";
-            LBMsg.MouseDown += new MouseEventHandler(this.FrmMain_MouseDown);
+            LBMsg.MouseDown += new MouseEventHandler(this.FrmMsg_MouseDown);
 
             LBCancel.BackColor = Color.Transparent;
             LBCancel.Font = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
@@ -252,7 +252,7 @@ namespace MetroUI
             Opacity = 0D;
             StartPosition = FormStartPosition.CenterScreen;
             Load += new EventHandler(this.FrmMsg_Load);
-            MouseDown += new MouseEventHandler(this.FrmMain_MouseDown);
+            MouseDown += new MouseEventHandler(this.FrmMsg_MouseDown);
 
             this.ResumeLayout(false);
 
