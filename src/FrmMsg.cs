@@ -131,9 +131,8 @@ namespace MetroUI
         }
         private void ThreadProcSafe(object state)
         {
-            FadeInDelegate ms = new FadeInDelegate(ThreadProc);
             // Invoke blocks the worker until the whole fade loop has finished.
-            this.Invoke(ms);
+            this.Invoke(new FadeInDelegate(ThreadProc));
         }
         private void ThreadProc()
         {
