@@ -164,7 +164,7 @@ namespace MetroUI
             this.SuspendLayout();
 
             LBTitle.BackColor = Color.Transparent;
-            LBTitle.Font = new Font("宋体", 12.0F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            LBTitle.Font = new Font("宋体", 12.0F, FontStyle.Regular, GraphicsUnit.Point, 134);
             LBTitle.ForeColor = Color.FromArgb(95, 95, 95);
             LBTitle.Location = new Point(12, 13);
             LBTitle.Name = "LBTitle";
@@ -175,7 +175,7 @@ namespace MetroUI
             LBTitle.MouseDown += new MouseEventHandler(this.FrmMsg_MouseDown);
 
             LBClose.BackColor = Color.Transparent;
-            LBClose.Font = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            LBClose.Font = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, 134);
             LBClose.ForeColor = Color.LightGray;
             LBClose.Image = Properties.Resources.MSGClose_Nor;
             LBClose.Location = new Point(331, 9);
@@ -190,7 +190,7 @@ namespace MetroUI
             LBClose.MouseUp += new MouseEventHandler(this.LBClose_MouseUp);
 
             LBMsg.BackColor = Color.Transparent;
-            LBMsg.Font = new Font("宋体", 12.0F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            LBMsg.Font = new Font("宋体", 12.0F, FontStyle.Regular, GraphicsUnit.Point, 134);
             LBMsg.ForeColor = Color.FromArgb(95, 95, 95);
             LBMsg.Location = new Point(78, 74);
             LBMsg.Name = "LBMsg";
@@ -201,7 +201,7 @@ namespace MetroUI
             LBMsg.MouseDown += new MouseEventHandler(this.FrmMsg_MouseDown);
 
             LBCancel.BackColor = Color.Transparent;
-            LBCancel.Font = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            LBCancel.Font = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, 134);
             LBCancel.ForeColor = Color.FromArgb(249, 249, 249);
             LBCancel.Image = Properties.Resources.btn_Nor;
             LBCancel.Location = new Point(230, 137);
@@ -218,7 +218,7 @@ namespace MetroUI
             LBCancel.MouseUp += new MouseEventHandler(this.LBCancel_MouseUp);
 
             LBOk.BackColor = Color.Transparent;
-            LBOk.Font = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            LBOk.Font = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, 134);
             LBOk.ForeColor = Color.FromArgb(249, 249, 249);
             LBOk.Image = Properties.Resources.btn2_Nor;
             LBOk.Location = new Point(292, 137);
