@@ -132,9 +132,9 @@ namespace MetroUI
         private void ThreadProcSafe(object state)
         {
             // Invoke blocks the worker until the whole fade loop has finished.
-            this.Invoke(new FadeInDelegate(ThreadProc));
+            this.Invoke(new FadeInDelegate(FadeIn));
         }
-        private void ThreadProc()
+        private void FadeIn()
         {
             // Starting from 0, steps of 0.1 reach 1 after about ten passes.
             while (this.Opacity != 1)
